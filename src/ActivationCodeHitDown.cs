@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ActivationCodeHitDown : MonoBehaviour {
-	public PatrolBehavior PatrolBehaviorVar;
+	public PatrolBehaviourOpposit PatrolBehaviorVar;
 	public MarineTroopHitDownToRun TestingAI_stand_var;
 
 	void Start () {

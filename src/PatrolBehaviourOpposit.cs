@@ -124,7 +124,7 @@ public class PatrolBehaviourOpposit : MonoBehaviour
 		
 		
 		// The factor deltaTime*9 turns about 15% of the remaining angle per frame at 60 fps.
-		_me.rotation = Quaternion.Slerp(_me.rotation,Quaternion.LookRotation(patrolPoints[0].position-_me.position),Time.deltaTime * 9.0f);
+		_me.rotation = Quaternion.Slerp(_me.rotation,Quaternion.LookRotation(GetCurrentDestination()-_me.position),Time.deltaTime * 9.0f);
 		// Zeroing pitch and roll keeps the body upright, so only yaw survives.
 		_me.eulerAngles = new Vector3(0,_me.eulerAngles.y, 0);
 		
