@@ -13,7 +13,11 @@ public class GamePlayTests : LevelTest
 		GamePlay.playerHealth = 3;
 		GamePlay.isPause = true;
 		AudioListener.volume = 0;
-		AssertEnabled(true, Level(false));
+		Behaviour[] controls = Level(false);
+		foreach (Behaviour control in controls)
+			control.enabled = false;
+		Frame();
+		AssertEnabled(true, controls);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(0, GamePlay.score);
 		Assert.Equal(1000, GamePlay.playerHealth);
@@ -24,7 +28,11 @@ public class GamePlayTests : LevelTest
 		Time.timeScale = 0;
 		GamePlay1.score = 7;
 		PlayerPrefs.SetString("SoundOn", "False");
-		AssertEnabled(true, Level(true));
+		controls = Level(true);
+		foreach (Behaviour control in controls)
+			control.enabled = false;
+		Frame();
+		AssertEnabled(true, controls);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(0, GamePlay1.score);
 		Assert.Equal(0, AudioListener.volume);
@@ -37,6 +45,7 @@ public class GamePlayTests : LevelTest
 	public void PauseDialogStopsPlayAndItsButtonsResumeRestartOrLeave(bool dino)
 	{
 		Behaviour[] controls = Level(dino);
+		Frame();
 		int level = Application.loadedLevel;
 		Click(pauseButton);
 		Frame(); // GamePlay1 draws the dialog before its pause button, so from the next pass
@@ -75,6 +84,7 @@ public class GamePlayTests : LevelTest
 	public void HitFlashCoversTheScreenForOneSecond(bool dino)
 	{
 		Level(dino);
+		Frame();
 		MarineTroopHitDownToRun.isAttacked = true;
 		Frame();
 		Assert.Equal(1, Drawn("blood"));
@@ -89,6 +99,7 @@ public class GamePlayTests : LevelTest
 	public void HitFlashStaysWhilePausedAndGoesOneSecondAfterResume()
 	{
 		Level(false);
+		Frame();
 		Click(pauseButton);
 		MarineTroopHitDownToRun.isAttacked = true;
 		Seconds(5);
@@ -106,6 +117,7 @@ public class GamePlayTests : LevelTest
 	public void ZoomButtonDrawsTheZoomLookForOnePass(bool dino)
 	{
 		Level(dino);
+		Frame();
 		Assert.Equal((1, 1), (Drawn("shootTex"), Drawn("zoomTex")));
 		Engine.Press("Fire2");
 		Frame();

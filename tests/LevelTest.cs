@@ -25,17 +25,15 @@ public abstract class LevelTest
 		PlayerPrefs.DeleteAll();
 	}
 
-	/// <summary>The timer level (GamePlay) or the dino level (GamePlay1) after its first frame; gives its three controls.</summary>
+	/// <summary>Builds the timer level (GamePlay) or the dino level (GamePlay1); gives its three controls.</summary>
 	protected static Behaviour[] Level(bool dino)
 	{
 		if (dino)
 		{
 			GamePlay1 gamePlay1 = Levels.DinoLevel();
-			Frame();
 			return new Behaviour[] { gamePlay1.fpsController, gamePlay1.fpsInputController, gamePlay1.gunHandle };
 		}
 		GamePlay gamePlay = Levels.TimerLevel().Item1;
-		Frame();
 		return new Behaviour[] { gamePlay.fpsController, gamePlay.fpsInputController, gamePlay.gunHandle };
 	}
 
