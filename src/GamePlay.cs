@@ -219,7 +219,7 @@ public class GamePlay : MonoBehaviour
 
             if (GUI.Button(new Rect(SW * 0.32f, SH * 0.44f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[5]))
             {
-                Load();
+                StartCoroutine(Load());
                 GamePlay.isPause = false;
                 // Static, so it is cleared before the reload.
                 GamePlay.deathCount = 0;
@@ -228,7 +228,7 @@ public class GamePlay : MonoBehaviour
             }
             if (GUI.Button(new Rect(SW * 0.53f, SH * 0.44f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[6]))
             {
-                Load();
+                StartCoroutine(Load());
 				// Restores time for the menu scene, since timeScale carries over between scenes.
 				Time.timeScale = 1;
                 GamePlay.deathCount = 0;
@@ -266,7 +266,7 @@ public class GamePlay : MonoBehaviour
         {
 			AudioListener.volume = 1;
             Time.timeScale = 1;
-            Load();
+            StartCoroutine(Load());
             isPause = false;
             isHideCrossOver = false;
             GamePlay.deathCount = 0;
@@ -276,7 +276,7 @@ public class GamePlay : MonoBehaviour
         }
         if (GUI.Button(new Rect(SW * 0.58f, SH * 0.5f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[6]))
         {
-            Load();
+            StartCoroutine(Load());
             isPause = true;
             Time.timeScale = 1;
             isHideCrossOver = false;

@@ -136,12 +136,12 @@ public class GamePlay1 : MonoBehaviour
 
     void OnGUI()
     {
+        isRedarShowing = false;
+        isReadarShow = false;
         // Drawn before everything else, so the level badge and hit flash land on top of the pause
         // panel.
         if(isPause)
             DrawPauseDialog();
-        isRedarShowing = false;
-        isReadarShow = false;
         GUI.skin = guiSkin;
 
         GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.4f, 0, Screen.width * 0.15f, Screen.height * 0.12f)), levelTexture);
@@ -193,7 +193,7 @@ public class GamePlay1 : MonoBehaviour
             isRedarShowing = true;
             if (GUI.Button(new Rect(SW * 0.32f, SH * 0.44f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[5]))
             {
-                Load();
+                StartCoroutine(Load());
                 GamePlay1.isPause = false;
 
                 Application.LoadLevel(Application.loadedLevel);
@@ -201,7 +201,7 @@ public class GamePlay1 : MonoBehaviour
             }
             if (GUI.Button(new Rect(SW * 0.53f, SH * 0.44f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[6]))
             {
-                Load();
+                StartCoroutine(Load());
                 Time.timeScale = 1;
 
                 Application.LoadLevel(0);
@@ -247,7 +247,7 @@ public class GamePlay1 : MonoBehaviour
         {
             AudioListener.volume = 1;
             Time.timeScale = 1;
-            Load();
+            StartCoroutine(Load());
             isPause = false;
             isHideCrossOver = false;
 
@@ -257,7 +257,7 @@ public class GamePlay1 : MonoBehaviour
         }
         if (GUI.Button(new Rect(SW * 0.58f, SH * 0.5f, SH * 0.3f, SH * 0.12f), string.Empty, guiSkin.customStyles[6]))
         {
-            Load();
+            StartCoroutine(Load());
             isPause = false;
             Time.timeScale = 1;
             isHideCrossOver = false;

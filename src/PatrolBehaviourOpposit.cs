@@ -128,7 +128,8 @@ public class PatrolBehaviourOpposit : MonoBehaviour
 		// Zeroing pitch and roll keeps the body upright, so only yaw survives.
 		_me.eulerAngles = new Vector3(0,_me.eulerAngles.y, 0);
 		
-		Vector3 framedis = _me.TransformDirection(0, 0, patrolWalkSpeed);
+		// No step while waiting at a patrol point; the terrain height is still applied.
+		Vector3 framedis = _me.TransformDirection(0, 0, patrolBehaviorState == PatrolBehaviorState.MovingToNextPatrolPoint ? patrolWalkSpeed : 0);
 		// Height comes from the terrain before the step is added, keeping the body on the ground.
 		rigidbody.MovePosition(new Vector3(rigidbody.position.x,
 		                                   Terrain.activeTerrain.SampleHeight(rigidbody.position),

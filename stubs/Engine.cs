@@ -188,8 +188,11 @@ namespace UnityEngine
 
 	public class WaitForSeconds
 	{
+		internal readonly float seconds;
+
 		public WaitForSeconds(float seconds)
 		{
+			this.seconds = seconds;
 		}
 	}
 

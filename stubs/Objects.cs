@@ -2,6 +2,7 @@
 // Only the members the scripts call, plus the few the engine's part (Engine.cs) needs to build a
 // level: SetActive, Transform.parent and AddComponent<T>.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -118,6 +119,13 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Later(time, () => Call(methodName));
+		}
+
+		/// <summary>Runs the routine up to its first yield now, and each later step once its WaitForSeconds has passed.</summary>
+		public void StartCoroutine(IEnumerator routine)
+		{
+			if (routine.MoveNext())
+				Engine.Later((routine.Current as WaitForSeconds)?.seconds ?? 0, () => StartCoroutine(routine));
 		}
 
 		internal void Call(string methodName)

@@ -33,8 +33,8 @@ public class PatrolTests : LevelTest
 		Assert.Equal(Terrain.activeTerrain.height, patrol.transform.position.y);
 		Assert.InRange(From(patrol, 0), 5, 9.9f);
 
-		WalkTo(patrol, 0);
 		patrol.delayAtPatrolPointMin = patrol.delayAtPatrolPointMax = 3;
+		WalkTo(patrol, 0);
 		Seconds(2.9f);
 		Assert.True(From(patrol, 0) < 5);
 		Seconds(3);
@@ -48,11 +48,11 @@ public class PatrolTests : LevelTest
 	{
 		PatrolBehaviourOpposit patrol = Troop();
 		WalkTo(patrol, 0);
+		Vector3 reached = patrol.transform.position;
 		Seconds(1.9f);
-		float x = patrol.transform.position.x;
-		Assert.True(x < 33, "left the waypoint before the shortest wait");
+		Assert.Equal(reached, patrol.transform.position);
 		Seconds(3.2f);
-		x = patrol.transform.position.x;
+		float x = patrol.transform.position.x;
 		Seconds(2);
 		Assert.True(patrol.transform.position.x > x + 1, "still waiting after the longest wait");
 
