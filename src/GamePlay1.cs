@@ -76,15 +76,15 @@ public class GamePlay1 : MonoBehaviour
         // Pairs and ranges differ: dino1 to cube1 within 5 units, dino2 to cube3 within 20, dino3
         // to cube2 within 10. Inactive dinos are skipped. The flags are never cleared here, so
         // game over holds until a scene load.
-        if(dino1.activeInHierarchy && Vector3.Distance(dino1.transform.position, cube1.transform.position) <= (float)5.0)
+        if(dino1.activeInHierarchy && Vector3.Distance(dino1.transform.position, cube1.transform.position) <= 5.0f)
         {
             dino1check = true;
         }
-        if (dino2.activeInHierarchy &&Vector3.Distance(dino2.transform.position, cube3.transform.position) <= (float)20.0)
+        if (dino2.activeInHierarchy &&Vector3.Distance(dino2.transform.position, cube3.transform.position) <= 20.0f)
         {
             dino2check = true;
         }
-        if (dino3.activeInHierarchy &&Vector3.Distance(dino3.transform.position, cube2.transform.position) <= (float)10.0)
+        if (dino3.activeInHierarchy &&Vector3.Distance(dino3.transform.position, cube2.transform.position) <= 10.0f)
         {
             dino3check = true;
         }
