@@ -136,16 +136,16 @@ public class GamePlay : MonoBehaviour
         isReadarShow = false;
         GUI.skin = guiSkin;
 
-        GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.4f, 0, Screen.width * 0.15f, Screen.height * 0.12f)), levelTexture);
+        GUI.DrawTexture(new Rect(Screen.width * 0.4f, 0, Screen.width * 0.15f, Screen.height * 0.12f), levelTexture);
         // Integer division on the current width; at 1920 pixels the sizes are 48 and 192.
         guiSkin.customStyles[2].fontSize = Screen.width /40;
         guiSkin.customStyles[3].fontSize = Screen.width /10;
 
-        GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.3f, Screen.height * 0.01f, Screen.width * 0.05f, Screen.height * 0.1f)), clock);
+        GUI.DrawTexture(new Rect(Screen.width * 0.3f, Screen.height * 0.01f, Screen.width * 0.05f, Screen.height * 0.1f), clock);
 
         if (MarineTroopHitDownToRun.isAttacked == true)
         {
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * (0), Screen.height * (0), Screen.width * 1, Screen.height * 1)), blood);
+            GUI.DrawTexture(new Rect(Screen.width * (0), Screen.height * (0), Screen.width * 1, Screen.height * 1), blood);
             // Invoke runs on scaled time, so while timeScale is 0 the flash stays up until play
             // resumes. Every pass with the flag set queues another call.
             Invoke("ftn", 1);
@@ -160,7 +160,7 @@ public class GamePlay : MonoBehaviour
             DrawGamePlayGUI();
             if (Gun.isZoomClicked == true)
             {
-                GUI.DrawTexture(new Rect(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200)), shootTex);
+                GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200), shootTex);
                 GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.47f, Screen.width * 0.1f, Screen.height * 0.15f), zoomTex, guiSkin.customStyles[1]);
 
                 // Cleared after one pass, so this look returns only when the flag is set again.
@@ -169,7 +169,7 @@ public class GamePlay : MonoBehaviour
 
             if (isTextureFireZoom == false)
             {
-                GUI.DrawTexture(new Rect(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200)), shootTex);
+                GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200), shootTex);
                 GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.47f, Screen.width * 0.1f, Screen.height * 0.15f), zoomTex, guiSkin.customStyles[1]);
             }
 

@@ -144,13 +144,13 @@ public class GamePlay1 : MonoBehaviour
             DrawPauseDialog();
         GUI.skin = guiSkin;
 
-        GUI.DrawTexture(new Rect(new Rect(Screen.width * 0.4f, 0, Screen.width * 0.15f, Screen.height * 0.12f)), levelTexture);
+        GUI.DrawTexture(new Rect(Screen.width * 0.4f, 0, Screen.width * 0.15f, Screen.height * 0.12f), levelTexture);
         guiSkin.customStyles[2].fontSize = Screen.width / 40;
         guiSkin.customStyles[3].fontSize = Screen.width / 10;
 
         if (MarineTroopHitDownToRun.isAttacked == true)
         {
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * (0), Screen.height * (0), Screen.width * 1, Screen.height * 1)), blood);
+            GUI.DrawTexture(new Rect(Screen.width * (0), Screen.height * (0), Screen.width * 1, Screen.height * 1), blood);
             // As in GamePlay, Invoke uses scaled time, so the flash stays up while paused.
             Invoke("ftn", 1);
         }
@@ -162,7 +162,7 @@ public class GamePlay1 : MonoBehaviour
             DrawGamePlayGUI();
             if (Gun.isZoomClicked == true)
             {
-                GUI.DrawTexture(new Rect(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200)), shootTex);
+                GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200), shootTex);
                 GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.47f, Screen.width * 0.1f, Screen.height * 0.15f), zoomTex, guiSkin.customStyles[1]);
 
                 Gun.isZoomClicked = false;
@@ -170,7 +170,7 @@ public class GamePlay1 : MonoBehaviour
 
             if (isTextureFireZoom == false)
             {
-                GUI.DrawTexture(new Rect(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200)), shootTex);
+                GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height * 0.64f, 200, 200), shootTex);
                 GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.47f, Screen.width * 0.1f, Screen.height * 0.15f), zoomTex, guiSkin.customStyles[1]);
             }
 
