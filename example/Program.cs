@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: plays the engine's part. It builds each level (Levels), runs its frames at 30 a
-/// second, sends the player's input and prints what comes back, job by job.
+/// second, sends the player's input and prints what comes back, level by level.
 /// </summary>
 public static class Program
 {
@@ -34,43 +34,43 @@ public static class Program
 			controls = new Behaviour[] { gamePlay.fpsController, gamePlay.fpsInputController, gamePlay.gunHandle };
 		};
 		build();
-		Step("[1] level start", () => "score " + GamePlay.score + ", health " + GamePlay.playerHealth + ", paused " + GamePlay.isPause
+		Step("level start", () => "score " + GamePlay.score + ", health " + GamePlay.playerHealth + ", paused " + GamePlay.isPause
 			+ ", volume " + AudioListener.volume + ", SoundOn " + PlayerPrefs.GetString("SoundOn"));
 
 		PauseDialog();
 
 		MarineTroopHitDownToRun.isAttacked = true;
-		Step("[3] hit", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
+		Step("hit flash", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
 		Run(1);
-		Step("[3] one second later", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
+		Step("one second later", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
 
 		Engine.Press("Fire2");
-		Step("[4] zoom button", () => "isZoomClicked " + Gun.isZoomClicked);
+		Step("zoom button", () => "isZoomClicked " + Gun.isZoomClicked);
 
 		Transform body = troop.transform, waypoint = troop.PatrolBehaviorVar.patrolPoints[0];
 		for (int second = 1; second <= 3; second++)
 		{
 			Run(1);
-			Console.WriteLine("[9] patrol, second " + second + ": troop at " + body.position + ", " + Vector3.Distance(body.position, waypoint.position).ToString("F1") + " from its waypoint");
+			Console.WriteLine("patrol, second " + second + ": troop at " + body.position + ", " + Vector3.Distance(body.position, waypoint.position).ToString("F1") + " from its waypoint");
 		}
 
 		GamePlay.score = 250;
 		Engine.Press("Fire1");
-		Step("[8] the player fires", () => "patrol " + OnOff(troop.PatrolBehaviorVar) + ", troop running " + OnOff(troop.TestingAI_stand_var));
+		Step("the player fires", () => "patrol " + OnOff(troop.PatrolBehaviorVar) + ", troop running " + OnOff(troop.TestingAI_stand_var));
 		while (!MarineTroopHitDownToRun.isAttacked)
 			Engine.Frame(frame);
-		Step("[8] the troop reaches the player", () => "troop at " + body.position + ", isAttacked " + MarineTroopHitDownToRun.isAttacked + ", health " + GamePlay.playerHealth.ToString("F0"));
+		Step("the troop reaches the player", () => "troop at " + body.position + ", isAttacked " + MarineTroopHitDownToRun.isAttacked + ", health " + GamePlay.playerHealth.ToString("F0"));
 		while (GamePlay.playerHealth > 0)
 			Engine.Frame(frame);
-		Step("[5] health runs out", () => "health " + GamePlay.playerHealth.ToString("F0") + ", bestScore " + PlayerPrefs.GetInt("bestScore"));
+		Step("health runs out", () => "health " + GamePlay.playerHealth.ToString("F0") + ", bestScore " + PlayerPrefs.GetInt("bestScore"));
 		Run(1);
-		Step("[5] a second of passes later", null);
+		Step("a second of passes later", null);
 		GameOverButtons();
 
 		build();
 		gamePlay.timer.timeLeft = 2;
 		Run(3);
-		Step("[5] the countdown runs out, score 0", () => "health " + GamePlay.playerHealth + ", bestScore " + PlayerPrefs.GetInt("bestScore"));
+		Step("the countdown runs out, score 0", () => "health " + GamePlay.playerHealth + ", bestScore " + PlayerPrefs.GetInt("bestScore"));
 		AdRetry(gamePlay);
 	}
 
@@ -84,26 +84,26 @@ public static class Program
 			controls = new Behaviour[] { dinoPlay.fpsController, dinoPlay.fpsInputController, dinoPlay.gunHandle };
 		};
 		build();
-		Step("[1] level start, SoundOn False", () => "score " + GamePlay1.score + ", volume " + AudioListener.volume);
+		Step("level start, SoundOn False", () => "score " + GamePlay1.score + ", volume " + AudioListener.volume);
 
 		PlayerPrefs.SetString("SoundOn", "True");
 		PauseDialog();
 
 		MarineTroopHitDownToRun.isAttacked = true;
-		Step("[3] hit", null);
+		Step("hit flash", null);
 		Run(1);
-		Step("[3] one second later", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
+		Step("one second later", () => "isAttacked " + MarineTroopHitDownToRun.isAttacked);
 
 		Engine.Press("Fire2");
-		Step("[4] zoom button", () => "isZoomClicked " + Gun.isZoomClicked);
+		Step("zoom button", () => "isZoomClicked " + Gun.isZoomClicked);
 
 		Transform dino = dinoPlay.dino1.transform, cube = dinoPlay.cube1.transform;
 		while (!dinoPlay.dino1check && !dinoPlay.dino2check && !dinoPlay.dino3check)
 		{
 			Run(5);
-			Console.WriteLine("[9] dino1 at " + dino.position + ", " + Vector3.Distance(dino.position, cube.position).ToString("F1") + " from cube1");
+			Console.WriteLine("dino1 at " + dino.position + ", " + Vector3.Distance(dino.position, cube.position).ToString("F1") + " from cube1");
 		}
-		Step("[6] a dino reaches its cube", () => "dino1 " + dinoPlay.dino1check + ", dino2 " + dinoPlay.dino2check + ", dino3 " + dinoPlay.dino3check);
+		Step("a dino reaches its cube", () => "dino1 " + dinoPlay.dino1check + ", dino2 " + dinoPlay.dino2check + ", dino3 " + dinoPlay.dino3check);
 		GameOverButtons();
 		AdRetry(dinoPlay);
 	}
@@ -119,49 +119,49 @@ public static class Program
 		Component[] colliders = zombies.GetComponentsInChildren(typeof(CapsuleCollider));
 		GameObject.Destroy(colliders[0].gameObject);
 		GameObject.Destroy(colliders[1].gameObject);
-		Step("[7] two of three zombies killed", () => clearedKey + " '" + PlayerPrefs.GetString(clearedKey) + "'");
+		Step("two of three zombies killed", () => clearedKey + " '" + PlayerPrefs.GetString(clearedKey) + "'");
 		GameObject.Destroy(colliders[2].gameObject);
-		Step("[7] the last zombie killed", () => clearedKey + " '" + PlayerPrefs.GetString(clearedKey) + "'");
+		Step("the last zombie killed", () => clearedKey + " '" + PlayerPrefs.GetString(clearedKey) + "'");
 		Engine.Click(776, 540);
-		Step("[7] replay", null);
+		Step("replay", null);
 		foreach (Component collider in zombies.GetComponentsInChildren(typeof(CapsuleCollider)))
 			GameObject.Destroy(collider.gameObject);
 		Engine.Click(1122, 540);
-		Step("[7] all killed again, next", null);
+		Step("all killed again, next", null);
 		AdRetry(levelClear);
 	}
 
-	/// <summary>Job 2: the pause button, resume, Escape and restart, then pause and menu.</summary>
+	/// <summary>The pause dialog: the pause button, resume, Escape and restart, then pause and menu.</summary>
 	static void PauseDialog()
 	{
 		Engine.Click(48, 75);
-		Step("[2] pause button", null);
-		Step("[2] next frame", null);
+		Step("pause button", null);
+		Step("next frame", null);
 		Engine.Click(680, 604);
-		Step("[2] resume", null);
+		Step("resume", null);
 		Engine.Press(KeyCode.Escape);
-		Step("[2] Escape", null);
+		Step("Escape", null);
 		Engine.Click(978, 604);
-		Step("[2] restart", () => "deathCount " + GamePlay.deathCount);
+		Step("restart", () => "deathCount " + GamePlay.deathCount);
 		Engine.Click(48, 75);
-		Step("[2] pause button", null);
+		Step("pause button", null);
 		Engine.Click(1275, 604);
-		Step("[2] menu", null);
+		Step("menu", null);
 	}
 
 	static void GameOverButtons()
 	{
 		Engine.Click(776, 540);
-		Step("[5/6] restart", null);
+		Step("game over: restart", null);
 		Engine.Click(1179, 540);
-		Step("[5/6] menu", null);
+		Step("game over: menu", null);
 	}
 
-	/// <summary>Job 10: the ad module's failure message.</summary>
+	/// <summary>The ad module's failure message.</summary>
 	static void AdRetry(MonoBehaviour script)
 	{
 		script.gameObject.SendMessage("onModuleFailedEvent");
-		Console.WriteLine("[10] onModuleFailedEvent: ads requested " + AdController.adsRequested + ", section " + AdController.sectionId);
+		Console.WriteLine("onModuleFailedEvent: ads requested " + AdController.adsRequested + ", section " + AdController.sectionId);
 	}
 
 	static void Run(float seconds)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the ad module's failure message.</summary>
+/// <summary>The ad module's failure message.</summary>
 public class AdRetryTests : LevelTest
 {
 	static void AssertRetried(MonoBehaviour script, string sectionId)

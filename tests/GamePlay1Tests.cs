@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: the dino level's game over.</summary>
+/// <summary>The dino level's game over.</summary>
 public class GamePlay1Tests : LevelTest
 {
 	[Fact]

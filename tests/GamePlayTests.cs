@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5 and 8: the timer level (GamePlay) and, where the job is both's, the dino level (GamePlay1).</summary>
+/// <summary>The timer level (GamePlay) and, where it has the same part, the dino level (GamePlay1).</summary>
 public class GamePlayTests : LevelTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the zombie levels cleared (NewBehaviourScript, Level2Cleared).</summary>
+/// <summary>The zombie levels cleared (NewBehaviourScript, Level2Cleared).</summary>
 public class LevelClearTests : LevelTest
 {
 	[Theory]

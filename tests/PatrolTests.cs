@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: the troop's patrol (PatrolBehaviourOpposit) between its two waypoints at x 30 and x 70.</summary>
+/// <summary>The troop's patrol (PatrolBehaviourOpposit) between its two waypoints at x 30 and x 70.</summary>
 public class PatrolTests : LevelTest
 {
 	static PatrolBehaviourOpposit Troop()
